@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class ButtonAnimatorSetTrigger : MonoBehaviour {
+
+	public Animator animator;
+	public string triggerName;
+	bool canLoad = false;
+	Camera rayCamera;
+	void Start(){
+		if(transform.root.camera){
+			rayCamera = transform.root.camera;
+		}else{
+			rayCamera = Camera.main;
+		}
+	}
+	void Update(){
+		if (Input.GetMouseButtonDown (0)) {
+			RaycastHit downHit = new RaycastHit ();
+			if (Physics.Raycast (rayCamera.ScreenPointToRay (Input.mousePosition), out downHit)) {
+				if (downHit.transform == this.transform) {
+					canLoad = true;
+				}
+			}
+		}
+		if (Input.GetMouseButtonUp (0)) {
+			RaycastHit upHit = new RaycastHit ();
+			if (Physics.Raycast (rayCamera.ScreenPointToRay (Input.mousePosition), out upHit)) {
+				if (upHit.transform == this.transform) {
+					if (canLoad == true) {
+						canLoad = false;
+						animator.SetTrigger (triggerName);
+					}
+				}
+			}
+		}
+	}
+}
