@@ -67,19 +67,19 @@ public class ButtonShareWithScreenShot : MonoBehaviour {
 		more.SetActive (isActive);
 	}
 	void ShareToSina(){
-		Debug.Log ("ShareToSina");
+		Debug.Log ("ShareToSina: " + GetContentWithLanguage () ["content"]);
 	}
 
 	void ShareToTwitter(){
-		Debug.Log ("ShareToTwitter");
+		Debug.Log ("ShareToTwitter: " + GetContentWithLanguage () ["content"]);
 	}
 
 	void ShareToFacebook(){
-		Debug.Log ("ShareToFacebook");
+		Debug.Log ("ShareToFacebook: " + GetContentWithLanguage () ["content"]);
 	}
 
 	void More(){
-		Debug.Log ("More");
+		Debug.Log ("More: " + GetContentWithLanguage () ["content"]);
 	} 
 
 	Hashtable GetContentWithLanguage(){

@@ -18,8 +18,11 @@ public class LineEditor : MonoBehaviour
 	{
 		// This runs in the editor too, and the point count is limited to 0..50.
 		pointCount = Mathf.Clamp(pointCount, 0, 50);
-		// Init destroys and rebuilds every point on each Update.
-		Init();
+		// Init destroys and rebuilds the points only when pointCount changes, so moved points stay.
+		if (pointCount != lastPointCount)
+		{
+			Init();
+		}
 		
 		if (!lineRenderer)
 		{

@@ -1,0 +1,20 @@
+using UnityEngine;
+using Xunit;
+
+public class PoolTests : GameTest
+{
+	[Fact]
+	public void J43_ObjectPool()
+	{
+		Load("Stage01");
+		ScoreHint prefab = Find<Line_Stage01>("GameManager").scoreHintPrefab;
+		ScoreHint first = prefab.Spawn(Vector3.zero);
+		first.Recycle();
+		Assert.Equal(1, ObjectPoolExtensions.Count(prefab));
+		Assert.Same(first, prefab.Spawn());
+		Assert.Equal(0, ObjectPoolExtensions.Count(prefab));
+		GameObject loose = new GameObject("Loose");
+		loose.AddComponent<TextMesh>().Recycle();
+		Assert.False(loose);
+	}
+}
