@@ -28,6 +28,13 @@ public static class Levels
 		return part;
 	}
 
+	// Shown by a script only when it is due (the new-record icon and text).
+	static GameObject Hidden (GameObject g)
+	{
+		g.SetActive(false);
+		return g;
+	}
+
 	static Camera MainCamera (Transform parent = null)
 	{
 		GameObject g = Obj("Main Camera", 0, 0, parent);
@@ -200,8 +207,8 @@ public static class Levels
 	{
 		MainCamera();
 		EnableNewRecordIcon_Stage01 icon = Obj("NewRecord", 0, 2.5f).AddComponent<EnableNewRecordIcon_Stage01>();
-		icon.newRecordIcon = Obj("NewRecordIcon", 0, 0, icon.transform);
-		icon.newRecordText = Text("NewRecordText", 0, 0, icon.transform, "New record!").gameObject;
+		icon.newRecordIcon = Hidden(Obj("NewRecordIcon", 0, 0, icon.transform));
+		icon.newRecordText = Hidden(Text("NewRecordText", 0, 0, icon.transform, "New record!").gameObject);
 		GameOverScoreText score = Obj("Score", 0, 1.5f).AddComponent<GameOverScoreText>();
 		score.text = Text("ScoreText", 0, 0, score.transform);
 		score.textShadow = Text("ScoreShadow", 0, 0, score.transform);
@@ -268,8 +275,8 @@ public static class Levels
 	{
 		MainCamera();
 		EnableNewRecordIcon_Stage02 icon = Obj("NewRecord", 0, 2.5f).AddComponent<EnableNewRecordIcon_Stage02>();
-		icon.newRecordIcon = Obj("NewRecordIcon", 0, 0, icon.transform);
-		icon.newRecordText = Text("NewRecordText", 0, 0, icon.transform, "New record!").gameObject;
+		icon.newRecordIcon = Hidden(Obj("NewRecordIcon", 0, 0, icon.transform));
+		icon.newRecordText = Hidden(Text("NewRecordText", 0, 0, icon.transform, "New record!").gameObject);
 		GameOverTimerText_Stage02 time = Obj("Time", 0, 1.5f).AddComponent<GameOverTimerText_Stage02>();
 		time.timerText = Text("TimeText", 0, 0, time.transform);
 		time.timerTextShadow = Text("TimeShadow", 0, 0, time.transform);

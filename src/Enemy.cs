@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class Enemy : MonoBehaviour
 {
@@ -36,18 +37,37 @@ public class Enemy : MonoBehaviour
 	
 	void FixedUpdate ()
 	{
-		Vector3 centre = emitterTsm.position;
-		float d = Vector3.Distance(tsm.position, centre);
-		Vector3 next = d > speed * Time.deltaTime ? tsm.position + (centre - tsm.position) / d * (speed * Time.deltaTime) : centre;
-		for (int i = 0; i < emitter.enemyInstances.Count; i++)
+		List<Vector3> others = new List<Vector3>();
+		foreach (Enemy e in emitter.enemyInstances)
 		{
-			Enemy e = emitter.enemyInstances[i];
-			float de = e ? Vector3.Distance(e.tsm.position, centre) : 0;
-			if (e && e != this && e.gameObject.activeSelf && (de < d || (de == d && i < emitter.enemyInstances.IndexOf(this))) && Vector3.Distance(next, e.tsm.position) < spacing)
+			if (e && e != this && e.gameObject.activeSelf)
 			{
-				return;
+				others.Add(e.tsm.position);
 			}
 		}
-		tsm.position = next;
+		tsm.position = Drift(tsm.position, emitterTsm.position, speed * Time.deltaTime, spacing, others);
+	}
+	
+	// A step toward the centre that slides round the tiles nearer the centre and comes no closer to a
+	// tile within spacing, so the tiles pack round the centre.
+	public static Vector3 Drift (Vector3 position, Vector3 centre, float step, float spacing, List<Vector3> others)
+	{
+		float d = Vector3.Distance(position, centre);
+		Vector3 next = d > step ? position + (centre - position) / d * step : centre;
+		foreach (Vector3 p in others)
+		{
+			if (Vector3.Distance(next, p) < spacing && Vector3.Distance(p, centre) <= d)
+			{
+				next = p + (next - p).normalized * spacing;
+			}
+		}
+		foreach (Vector3 p in others)
+		{
+			if (Vector3.Distance(next, p) < spacing * 0.99f && Vector3.Distance(next, p) < Vector3.Distance(position, p))
+			{
+				return position;
+			}
+		}
+		return Vector3.Distance(next, centre) < d ? next : position;
 	}
 }

@@ -27,27 +27,18 @@ public class Enemy_Stage02 : MonoBehaviour
 	void FixedUpdate ()
 	{
 		nearestBrothers.Clear();
-		Vector3 centre = emitterTsm.position;
-		float d = Vector3.Distance(tsm.position, centre);
-		Vector3 next = d > speed * Time.deltaTime ? tsm.position + (centre - tsm.position) / d * (speed * Time.deltaTime) : centre;
-		bool blocked = false;
-		for (int i = 0; i < emitter.enemyInstances.Count; i++)
+		List<Vector3> others = new List<Vector3>();
+		foreach (Enemy_Stage02 e in emitter.enemyInstances)
 		{
-			Enemy_Stage02 e = emitter.enemyInstances[i];
-			if (!e || e == this || !e.go.activeSelf)
+			if (e && e != this && e.go.activeSelf)
 			{
-				continue;
-			}
-			float de = Vector3.Distance(e.tsm.position, centre);
-			blocked |= (de < d || (de == d && i < emitter.enemyInstances.IndexOf(this))) && Vector3.Distance(next, e.tsm.position) < spacing;
-			if (Vector3.Distance(tsm.position, e.tsm.position) <= nearestBrotherRadio)
-			{
-				nearestBrothers.Add(e);
+				others.Add(e.tsm.position);
+				if (Vector3.Distance(tsm.position, e.tsm.position) <= nearestBrotherRadio)
+				{
+					nearestBrothers.Add(e);
+				}
 			}
 		}
-		if (!blocked)
-		{
-			tsm.position = next;
-		}
+		tsm.position = Enemy.Drift(tsm.position, emitterTsm.position, speed * Time.deltaTime, spacing, others);
 	}
 }

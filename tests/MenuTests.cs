@@ -1,0 +1,264 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+	static void Press(string name, bool held)
+	{
+		Vector3 p = Play.ScreenOf(Find(name));
+		Host.SetPointer(p.x, p.y, held);
+		Play.Wait(Play.StepLength);
+	}
+
+	static int Page { get { return Find<HintPage>("HelpPanel").curPage; } }
+
+	[Fact]
+	public void J1_ButtonLoadLevel()
+	{
+		Load("StageSelect");
+		Tap("Stage02");
+		Assert.Equal("Stage02", PlayerPrefs.GetString("NextLevel"));
+		Assert.Equal("LoadingScene", Host.level);
+		Play.Wait(0.2f);
+		Assert.Equal("Stage02", Host.level);
+	}
+
+	[Fact]
+	public void J2_LoadingScene()
+	{
+		Load("StageSelect");
+		Tap("Stage01");
+		Play.Wait(2 * Play.StepLength);
+		string text = Find<GUIText>("LoadingText").text;
+		Assert.Matches(@"^\(\d+/100\)Loading\.\.\.$", text);
+		Assert.Equal(text, Find<GUIText>("LoadingShadow").text);
+		Play.Wait(0.2f);
+		Assert.Equal("Stage01", Host.level);
+	}
+
+	[Fact]
+	public void J3_ButtonQuit()
+	{
+		PlayerPrefs.SetFloat("Record", 5);
+		Load("StageSelect");
+		Tap("Quit");
+		Assert.True(Host.quit);
+		Assert.Contains("Record", File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
+	}
+
+	[Fact]
+	public void J4_ButtonRateApp()
+	{
+		Load("StageSelect");
+		Tap("RateApp");
+		Assert.Contains("UniRate: rating prompt", Log);
+	}
+
+	[Fact]
+	public void J5_ButtonOpenLeaderBoard()
+	{
+		PlayerPrefs.SetFloat("Record", 42);
+		Application.LoadLevel("StageSelect");
+		Play.Wait(Play.StepLength);
+		Find<GameCenterStart_ios>("GameCenter").enabled = false;
+		Play.Wait(Play.StepLength);
+		Tap("LeaderBoard");
+		Assert.True(Social.localUser.authenticated);
+		Assert.DoesNotContain("Leaderboard ", Log);
+		Tap("LeaderBoard");
+		Assert.Contains("Leaderboard com.BelnoVan.LinkMatching.FourColorMode: 42", Log);
+		Load("StageSelect");
+		Assert.Contains("Reported score successfully" + System.Environment.NewLine, Log);
+	}
+
+	[Fact]
+	public void J6_ButtonOpenLeaderBoard_Stage02()
+	{
+		PlayerPrefs.SetFloat("RecordTime_Stage02", 95);
+		Application.LoadLevel("StageSelect");
+		Play.Wait(Play.StepLength);
+		Find<GameCenterStart_ios>("GameCenter").enabled = false;
+		Play.Wait(Play.StepLength);
+		Tap("LeaderBoard_Stage02");
+		Assert.True(Social.localUser.authenticated);
+		Assert.DoesNotContain("Leaderboard ", Log);
+		Tap("LeaderBoard_Stage02");
+		Assert.Contains("Leaderboard com.BelnoVan.LinkMatching.NumberMode: 95", Log);
+		PlayerPrefs.SetFloat("RecordTime_Stage02", 80);
+		Load("StageSelect");
+		Assert.Contains("Reported score successfully80", Log);
+	}
+
+	[Fact]
+	public void J7_ButtonHideBanner()
+	{
+		Load("StageSelect");
+		FieldInfo hidden = typeof(ButtonHideBanner).GetField("isbannerHide", BindingFlags.NonPublic | BindingFlags.Instance);
+		ButtonHideBanner button = Find<ButtonHideBanner>("HideBanner");
+		Tap("HideBanner");
+		Assert.True((bool)hidden.GetValue(button));
+		Tap("HideBanner");
+		Assert.False((bool)hidden.GetValue(button));
+	}
+
+	[Fact]
+	public void J8_ButtonAnimatorSetTrigger()
+	{
+		Load("StageSelect");
+		Tap("Help");
+		Assert.Contains("Animator Help: trigger Help", Log);
+	}
+
+	[Fact]
+	public void J9_HintPage()
+	{
+		Load("StageSelect");
+		Play.Drag(400, 40, 100, 40);
+		Assert.Equal(2, Page);
+		Play.Drag(100, 40, 400, 40);
+		Assert.Equal(1, Page);
+		Tap("SetPage3");
+		Assert.Equal(3, Page);
+		Play.Wait(2);
+		Assert.True(Vector3.Distance(new Vector3(-12, -6, 0), Find("HelpPanel").transform.position) < 0.01f);
+	}
+
+	[Fact]
+	public void HintPageStaysWithinPages()
+	{
+		Load("StageSelect");
+		Play.Drag(100, 40, 400, 40);
+		Assert.Equal(1, Page);
+		Tap("SetPage3");
+		Play.Drag(400, 40, 100, 40);
+		Assert.Equal(3, Page);
+	}
+
+	[Fact]
+	public void J10_ButtonTweenColor()
+	{
+		Load("StageSelect");
+		Find<UIEvents>("Main Camera").enabled = false;
+		SpriteRenderer sprite = Find<SpriteRenderer>("RateApp");
+		Press("RateApp", true);
+		Assert.Equal(Color.white * 1.5f, sprite.color);
+		Press("RateApp", false);
+		Assert.Equal(Color.white, sprite.color);
+		Find<ButtonTweenColor>("RateApp").canTween = false;
+		Press("RateApp", true);
+		Assert.Equal(Color.white, sprite.color);
+	}
+
+	[Fact]
+	public void J11_UIEvents()
+	{
+		Load("StageSelect");
+		SpriteRenderer sprite = Find<SpriteRenderer>("SetPage2");
+		Press("SetPage2", true);
+		Assert.Equal(Color.green, sprite.color);
+		Press("SetPage2", false);
+		Assert.Equal(Color.white, sprite.color);
+	}
+
+	[Fact]
+	public void J12_StageSelectLanguage()
+	{
+		Load("StageSelect");
+		StageSelectLanguage language = Find<StageSelectLanguage>("Language");
+		Assert.True(language.en.activeSelf);
+		Assert.False(language.ch.activeSelf);
+		Application.systemLanguage = SystemLanguage.Chinese;
+		Load("StageSelect");
+		language = Find<StageSelectLanguage>("Language");
+		Assert.True(language.ch.activeSelf);
+		Assert.False(language.en.activeSelf);
+		Application.systemLanguage = SystemLanguage.ChineseSimplified;
+		Load("StageSelect");
+		language = Find<StageSelectLanguage>("Language");
+		Assert.True(language.ch.activeSelf && language.en.activeSelf);
+	}
+
+	[Fact]
+	public void J13_EnableObjWithPlatform()
+	{
+		Load("StageSelect");
+		Assert.NotNull(Find("Android"));
+		Assert.Null(Find("iOS"));
+	}
+
+	[Fact]
+	public void J14_MeshTextShadowFollow()
+	{
+		Load("StageSelect");
+		Assert.Equal("Link Matching", Find<TextMesh>("Title_enShadow").text);
+		Find<TextMesh>("Title_en").text = "Go";
+		Play.Wait(Play.StepLength);
+		Assert.Equal("Go", Find<TextMesh>("Title_enShadow").text);
+	}
+
+	[Fact]
+	public void J15_SetTargetFrameRate()
+	{
+		Application.targetFrameRate = -1;
+		Load("StageSelect");
+		Assert.Equal(60, Application.targetFrameRate);
+	}
+
+	[Fact]
+	public void J16_AdmobRequest()
+	{
+		Load("StageSelect");
+		Assert.Contains("AdMob: interstitial loaded (YOUR_ADMOB_UNIT_ID, YOUR_ADMOB_UNIT_ID)", Log);
+		Load("GameOver_Stage01");
+		Play.Wait(0.9f);
+		Assert.DoesNotContain("interstitial shown", Log);
+		Play.Wait(0.1f);
+		Assert.Contains("AdMob: interstitial shown", Log);
+	}
+
+	[Fact]
+	public void J17_UmengStart()
+	{
+		Load("StageSelect");
+		Assert.Contains("Umeng: started with key YOUR_UMENG_APP_KEY, channel App Store", Log);
+	}
+
+	[Fact]
+	public void J18_GameCenterStart_ios()
+	{
+		Load("StageSelect");
+		Assert.True(Social.localUser.authenticated);
+		Assert.Contains("Authenticate successful", Log);
+	}
+
+	[Fact]
+	public void J19_EnemyArray()
+	{
+		Load("StageSelect");
+		MeshRenderer[] first = Find("EnemyArray").GetComponentsInChildren<MeshRenderer>();
+		Assert.Equal(new float[] { -2, 0, 2 }, first.Select(m => m.transform.position.x));
+		Assert.All(first, m => Assert.Matches(@"^Enemy[123]\(Clone\)$", m.name));
+		Play.Wait(2.9f);
+		Assert.Equal(first, Find("EnemyArray").GetComponentsInChildren<MeshRenderer>());
+		Play.Wait(0.1f);
+		MeshRenderer[] next = Find("EnemyArray").GetComponentsInChildren<MeshRenderer>();
+		Assert.Equal(3, next.Length);
+		Assert.Empty(next.Intersect(first));
+		Assert.All(next, m => Assert.Matches(@"^Enemy[123]\(Clone\)$", m.name));
+	}
+
+	[Fact]
+	public void UnknownLevelNameLoadsNothing()
+	{
+		Load("StageSelect");
+		Find<ButtonLoadLevel>("Stage01").levelName = "Nowhere";
+		Tap("Stage01");
+		Play.Wait(0.5f);
+		Assert.Equal("LoadingScene", Host.level);
+		Assert.Equal("(0/100)Loading...", Find<GUIText>("LoadingText").text);
+		Assert.Contains("Error: Level 'Nowhere' couldn't be loaded", Log);
+	}
+}
