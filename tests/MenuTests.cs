@@ -57,39 +57,33 @@ public class MenuTests : GameTest
 		Assert.Contains("UniRate: rating prompt", Log);
 	}
 
-	[Fact]
-	public void J5_ButtonOpenLeaderBoard()
+	void SignInThenShowBoard(string button, string key, string board, string reportAtStart)
 	{
-		PlayerPrefs.SetFloat("Record", 42);
+		PlayerPrefs.SetFloat(key, 42);
 		Application.LoadLevel("StageSelect");
 		Play.Wait(Play.StepLength);
 		Find<GameCenterStart_ios>("GameCenter").enabled = false;
 		Play.Wait(Play.StepLength);
-		Tap("LeaderBoard");
+		Tap(button);
 		Assert.True(Social.localUser.authenticated);
 		Assert.DoesNotContain("Leaderboard ", Log);
-		Tap("LeaderBoard");
-		Assert.Contains("Leaderboard com.BelnoVan.LinkMatching.FourColorMode: 42", Log);
+		Tap(button);
+		Assert.Contains("Leaderboard com.BelnoVan.LinkMatching." + board + ": 42", Log);
+		PlayerPrefs.SetFloat(key, 80);
 		Load("StageSelect");
-		Assert.Contains("Reported score successfully" + System.Environment.NewLine, Log);
+		Assert.Contains(reportAtStart, Log);
+	}
+
+	[Fact]
+	public void J5_ButtonOpenLeaderBoard()
+	{
+		SignInThenShowBoard("LeaderBoard", "Record", "FourColorMode", "Reported score successfully" + System.Environment.NewLine);
 	}
 
 	[Fact]
 	public void J6_ButtonOpenLeaderBoard_Stage02()
 	{
-		PlayerPrefs.SetFloat("RecordTime_Stage02", 95);
-		Application.LoadLevel("StageSelect");
-		Play.Wait(Play.StepLength);
-		Find<GameCenterStart_ios>("GameCenter").enabled = false;
-		Play.Wait(Play.StepLength);
-		Tap("LeaderBoard_Stage02");
-		Assert.True(Social.localUser.authenticated);
-		Assert.DoesNotContain("Leaderboard ", Log);
-		Tap("LeaderBoard_Stage02");
-		Assert.Contains("Leaderboard com.BelnoVan.LinkMatching.NumberMode: 95", Log);
-		PlayerPrefs.SetFloat("RecordTime_Stage02", 80);
-		Load("StageSelect");
-		Assert.Contains("Reported score successfully80", Log);
+		SignInThenShowBoard("LeaderBoard_Stage02", "RecordTime_Stage02", "NumberMode", "Reported score successfully80");
 	}
 
 	[Fact]

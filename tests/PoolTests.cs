@@ -17,4 +17,17 @@ public class PoolTests : GameTest
 		loose.AddComponent<TextMesh>().Recycle();
 		Assert.False(loose);
 	}
+
+	[Fact]
+	public void DestroyedPooledInstanceIsNeverHandedOut()
+	{
+		Load("Stage01");
+		ScoreHint prefab = Find<Line_Stage01>("GameManager").scoreHintPrefab;
+		ScoreHint first = prefab.Spawn();
+		first.Recycle();
+		Object.Destroy(first.gameObject);
+		ScoreHint next = prefab.Spawn();
+		Assert.NotSame(first, next);
+		Assert.True(next && next.gameObject.activeSelf);
+	}
 }

@@ -264,11 +264,16 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void PointerIgnoredAfterTimeUp()
+	public void GameOverRaisedOnceThenPointerIgnored()
 	{
 		Load("Stage01");
 		Find<LoadLevelOnTimeOver>("GameManager").enabled = false;
 		Find<Player>("GameManager").timer = 1;
+		int raised = 0;
+		EventManager.GameEvent count = () => raised++;
+		EventManager.OnGameOver += count;
 		Assert.DoesNotContain(Link(2), e => e.glowSprite.enabled);
+		EventManager.OnGameOver -= count;
+		Assert.Equal(1, raised);
 	}
 }
