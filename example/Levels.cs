@@ -103,8 +103,8 @@ public static class Levels
 		hintPage.curPage = 1;
 
 		StageSelectLanguage language = Obj("Language", 0, 0).AddComponent<StageSelectLanguage>();
-		language.ch = ShadowedText("Title_ch", 0, 4.5f, "连接消除").gameObject;
-		language.en = ShadowedText("Title_en", 0, 4.5f, "Link Matching").gameObject;
+		language.ch = ShadowedText("Title_ch", 0, 4.5f, "标题").gameObject;
+		language.en = ShadowedText("Title_en", 0, 4.5f, "Title").gameObject;
 
 		EnableObjWithPlatform platform = Obj("Platform", 0, 0).AddComponent<EnableObjWithPlatform>();
 		platform.androidGameObject = Obj("Android", 0, 0);

@@ -18,12 +18,13 @@ public static class Program
 		while (!Host.quit && (line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-			float[] numbers = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+			float[] numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float n) ? n : float.NaN).ToArray();
+			int count = numbers.Contains(float.NaN) ? -1 : numbers.Length;
 			switch (words.Length > 0 ? words[0] : "")
 			{
-				case "tap": Play.Tap(numbers[0], numbers[1]); break;
-				case "drag": Play.Drag(numbers); break;
-				case "wait": Play.Wait(numbers[0]); break;
+				case "tap" when count == 2: Play.Tap(numbers[0], numbers[1]); break;
+				case "drag" when count >= 2 && count % 2 == 0: Play.Drag(numbers); break;
+				case "wait" when count == 1: Play.Wait(numbers[0]); break;
 				case "show": Play.Show(); break;
 				case "quit": Application.Quit(); break;
 				case "": break;

@@ -152,7 +152,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static float GetAxis(string axisName) { return axisName == "Mouse X" ? delta.x * 0.1f : axisName == "Mouse Y" ? delta.y * 0.1f : 0; }
-		internal static void Begin() { down = held && !wasHeld; up = !held && wasHeld; delta = pointer - last; }
+		internal static void Begin() { down = held && !wasHeld; up = !held && wasHeld; delta = held && wasHeld ? pointer - last : Vector3.zero; }
 		internal static void End() { wasHeld = held; last = pointer; }
 	}
 

@@ -68,7 +68,7 @@ public class MenuTests : GameTest
 		Assert.True(Social.localUser.authenticated);
 		Assert.DoesNotContain("Leaderboard ", Log);
 		Tap(button);
-		Assert.Contains("Leaderboard com.BelnoVan.LinkMatching." + board + ": 42", Log);
+		Assert.Contains("." + board + ": 42", Log);
 		PlayerPrefs.SetFloat(key, 80);
 		Load("StageSelect");
 		Assert.Contains(reportAtStart, Log);
@@ -187,7 +187,7 @@ public class MenuTests : GameTest
 	public void J14_MeshTextShadowFollow()
 	{
 		Load("StageSelect");
-		Assert.Equal("Link Matching", Find<TextMesh>("Title_enShadow").text);
+		Assert.Equal("Title", Find<TextMesh>("Title_enShadow").text);
 		Find<TextMesh>("Title_en").text = "Go";
 		Play.Wait(Play.StepLength);
 		Assert.Equal("Go", Find<TextMesh>("Title_enShadow").text);

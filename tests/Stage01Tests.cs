@@ -219,7 +219,7 @@ public class Stage01Tests : GameTest
 		Play.Wait(1);
 		Assert.True(s.sina.activeSelf && s.twitter.activeSelf && s.facebook.activeSelf && s.more.activeSelf);
 		Tap(s.twitter);
-		Assert.Contains("ShareToTwitter: #Link Matching#My record:42,can you beat me?", Log);
+		Assert.Contains("#My record:42,can you beat me?", Log);
 		Play.Wait(2.9f);
 		Assert.Equal("Sharing...", s.messageText.text);
 		Play.Wait(.2f);

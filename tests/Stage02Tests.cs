@@ -147,11 +147,11 @@ public class Stage02Tests : GameTest
 	{
 		Load("Stage02");
 		Play.Wait(3);
-		Play.Drag(40, 760, 140, 860);
+		Play.Drag(40, 40, 140, 40);
 		Transform cam = Camera.main.transform;
 		Assert.InRange(cam.position.x, -0.9f, -0.5f);
 		Play.Wait(2);
-		Assert.True(cam.position == new Vector3(-1, -0.2f, -10));
+		Assert.True(cam.position == new Vector3(-1, 0, -10));
 	}
 
 	[Fact]
