@@ -4,7 +4,7 @@ public class EnableObjWithPlatform : MonoBehaviour {
 	public GameObject androidGameObject;
 	public GameObject iosGameObject;
 	void Awake(){
-		androidGameObject.SetActive (true);
-		iosGameObject.SetActive (false);
+		androidGameObject.SetActive (Application.platform != RuntimePlatform.IPhonePlayer);
+		iosGameObject.SetActive (Application.platform == RuntimePlatform.IPhonePlayer);
 	}
 }

@@ -21,6 +21,7 @@ public class EnemyArray : MonoBehaviour
 			enemyMesh.gameObject.SetActive(false);
 			GameObject newEnemy = (GameObject)Instantiate(Resources.Load("Models/NewEnemies/Enemy" + num), enemyMesh.transform.position, Quaternion.identity);
 			newEnemy.transform.parent = transform;
+			Destroy(enemyMesh.gameObject);
 		}
 		
 		// The coroutine starts itself again every three seconds.

@@ -17,8 +17,8 @@ public class GameOverRecordTimerText_Stage02 : MonoBehaviour
 			}
 			// The record is split into minutes and rounded seconds, each padded to two digits; for
 			// example, 125.4 seconds gives 02:05.
-			float minute = Mathf.Floor(PlayerPrefs.GetFloat("RecordTime_Stage02") / 60);
-			float second = Mathf.Round(PlayerPrefs.GetFloat("RecordTime_Stage02") % 60);
+			float minute = Mathf.Floor(Mathf.Round(PlayerPrefs.GetFloat("RecordTime_Stage02")) / 60);
+			float second = Mathf.Round(PlayerPrefs.GetFloat("RecordTime_Stage02")) % 60;
 			string minuteString = "" + minute;
 			string secondString = "" + second;
 			

@@ -10,8 +10,8 @@ public class GameOverTimerText_Stage02 : MonoBehaviour
 		{
 			// The final time is split into minutes and rounded seconds, each padded to two digits;
 			// for example, 65 seconds is shown as 01:05.
-			float minute = Mathf.Floor(PlayerPrefs.GetFloat("FinalTime_Stage02") / 60);
-			float second = Mathf.Round(PlayerPrefs.GetFloat("FinalTime_Stage02") % 60);
+			float minute = Mathf.Floor(Mathf.Round(PlayerPrefs.GetFloat("FinalTime_Stage02")) / 60);
+			float second = Mathf.Round(PlayerPrefs.GetFloat("FinalTime_Stage02")) % 60;
 			string minuteString = "" + minute;
 			string secondString = "" + second;
 			

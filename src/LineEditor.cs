@@ -37,7 +37,7 @@ public class LineEditor : MonoBehaviour
 				lineRenderer.SetVertexCount(points.Length * 2 - 1);
 				lineRenderer.SetPosition(i * 2, points[i].transform.position);
 				
-				if(i + 1 <= points.Length - 1)
+				if(i + 1 <= points.Length - 1 && points[i + 1] != null)
 				{
 					lineRenderer.SetPosition(i * 2 + 1, points[i].transform.position + (points[i + 1].transform.position - points[i].transform.position) * 0.5f);
 				}
@@ -57,7 +57,10 @@ public class LineEditor : MonoBehaviour
 		{
 			foreach(GameObject point in points)
 			{
-				DestroyImmediate(point.gameObject);
+				if (point != null)
+				{
+					DestroyImmediate(point.gameObject);
+				}
 			}
 		}
 		

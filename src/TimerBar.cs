@@ -36,6 +36,11 @@ public class TimerBar : MonoBehaviour
 		timerBarFillMesh.material.SetColor("_Color", Color.Lerp(Color.red, Color.green, time));
 	}
 	
+	void OnDestroy ()
+	{
+		EventManager.OnGameOver -= GameOver;
+	}
+	
 	void GameOver ()
 	{
 		// The bar is hidden only when the game ended because the time ran out.

@@ -10,8 +10,8 @@ public class TimerDisplay_Stage02 : MonoBehaviour
 	void FixedUpdate ()
 	{
 		// Shown as mm:ss with seconds rounded; for example, 9.6 seconds gives 00:10.
-		float minute = Mathf.Floor(player.timer / 60);
-		float second = Mathf.Round(player.timer % 60);
+		float minute = Mathf.Floor(Mathf.Round(player.timer) / 60);
+		float second = Mathf.Round(player.timer) % 60;
 		string minuteString = "" + minute;
 		string secondString = "" + second;
 		

@@ -160,6 +160,7 @@ namespace UnityEngine
 	{
 		public static string persistentDataPath = ".";
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static int targetFrameRate = -1;
 		public static void LoadLevel(string name) { if (Host.Known(name)) Host.nextLevel = name; }
 		public static AsyncOperation LoadLevelAsync(string name)

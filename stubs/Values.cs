@@ -128,4 +128,5 @@ namespace UnityEngine
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum SystemLanguage { Chinese, ChineseSimplified, English }
+	public enum RuntimePlatform { Android, IPhonePlayer }
 }

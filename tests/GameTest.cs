@@ -18,6 +18,7 @@ public abstract class GameTest
 		Host.Reset();
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		Application.systemLanguage = SystemLanguage.English;
+		Application.platform = RuntimePlatform.Android;
 		UnityEngine.Random.seed = 1;
 		Console.SetOut(log);
 	}

@@ -181,6 +181,10 @@ public class MenuTests : GameTest
 		Load("StageSelect");
 		Assert.NotNull(Find("Android"));
 		Assert.Null(Find("iOS"));
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Load("StageSelect");
+		Assert.Null(Find("Android"));
+		Assert.NotNull(Find("iOS"));
 	}
 
 	[Fact]
@@ -241,6 +245,7 @@ public class MenuTests : GameTest
 		MeshRenderer[] next = Find("EnemyArray").GetComponentsInChildren<MeshRenderer>();
 		Assert.Equal(3, next.Length);
 		Assert.Empty(next.Intersect(first));
+		Assert.All(first, m => Assert.False(m));
 		Assert.All(next, m => Assert.Matches(@"^Enemy[123]\(Clone\)$", m.name));
 	}
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -110,6 +111,8 @@ public class Stage01Tests : GameTest
 		p.timer = .05f;
 		Play.Wait(.1f);
 		Assert.False(bar.gameObject.activeSelf);
+		Load("Stage01");
+		Assert.Single(((Delegate)typeof(EventManager).GetField("OnGameOver", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).GetInvocationList());
 	}
 
 	[Fact]

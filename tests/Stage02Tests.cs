@@ -140,6 +140,8 @@ public class Stage02Tests : GameTest
 		Load("Stage02");
 		Play.Wait(65);
 		Assert.Equal("01:05", Text("TimerText"));
+		Play.Wait(54.6f);
+		Assert.Equal("02:00", Text("TimerText"));
 	}
 
 	[Fact]
