@@ -16,7 +16,7 @@ public class MenuTests : GameTest
 	static int Page { get { return Find<HintPage>("HelpPanel").curPage; } }
 
 	[Fact]
-	public void J1_ButtonLoadLevel()
+	public void ButtonLoadLevel()
 	{
 		Load("StageSelect");
 		Tap("Stage02");
@@ -27,7 +27,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J2_LoadingScene()
+	public void LoadingScene()
 	{
 		Load("StageSelect");
 		Tap("Stage01");
@@ -40,7 +40,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_ButtonQuit()
+	public void ButtonQuit()
 	{
 		PlayerPrefs.SetFloat("Record", 5);
 		Load("StageSelect");
@@ -50,7 +50,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J4_ButtonRateApp()
+	public void ButtonRateApp()
 	{
 		Load("StageSelect");
 		Tap("RateApp");
@@ -75,19 +75,19 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J5_ButtonOpenLeaderBoard()
+	public void ButtonOpenLeaderBoard()
 	{
 		SignInThenShowBoard("LeaderBoard", "Record", "FourColorMode", "Reported score successfully" + System.Environment.NewLine);
 	}
 
 	[Fact]
-	public void J6_ButtonOpenLeaderBoard_Stage02()
+	public void ButtonOpenLeaderBoard_Stage02()
 	{
 		SignInThenShowBoard("LeaderBoard_Stage02", "RecordTime_Stage02", "NumberMode", "Reported score successfully80");
 	}
 
 	[Fact]
-	public void J7_ButtonHideBanner()
+	public void ButtonHideBanner()
 	{
 		Load("StageSelect");
 		FieldInfo hidden = typeof(ButtonHideBanner).GetField("isbannerHide", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -99,7 +99,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J8_ButtonAnimatorSetTrigger()
+	public void ButtonAnimatorSetTrigger()
 	{
 		Load("StageSelect");
 		Tap("Help");
@@ -107,7 +107,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J9_HintPage()
+	public void HintPage()
 	{
 		Load("StageSelect");
 		Play.Drag(400, 40, 100, 40);
@@ -132,7 +132,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J10_ButtonTweenColor()
+	public void ButtonTweenColor()
 	{
 		Load("StageSelect");
 		Find<UIEvents>("Main Camera").enabled = false;
@@ -147,7 +147,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J11_UIEvents()
+	public void UIEvents()
 	{
 		Load("StageSelect");
 		SpriteRenderer sprite = Find<SpriteRenderer>("SetPage2");
@@ -158,7 +158,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J12_StageSelectLanguage()
+	public void StageSelectLanguage()
 	{
 		Load("StageSelect");
 		StageSelectLanguage language = Find<StageSelectLanguage>("Language");
@@ -176,7 +176,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J13_EnableObjWithPlatform()
+	public void EnableObjWithPlatform()
 	{
 		Load("StageSelect");
 		Assert.NotNull(Find("Android"));
@@ -188,7 +188,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J14_MeshTextShadowFollow()
+	public void MeshTextShadowFollow()
 	{
 		Load("StageSelect");
 		Assert.Equal("Title", Find<TextMesh>("Title_enShadow").text);
@@ -198,7 +198,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J15_SetTargetFrameRate()
+	public void SetTargetFrameRate()
 	{
 		Application.targetFrameRate = -1;
 		Load("StageSelect");
@@ -206,7 +206,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J16_AdmobRequest()
+	public void AdmobRequest()
 	{
 		Load("StageSelect");
 		Assert.Contains("AdMob: interstitial loaded (YOUR_ADMOB_UNIT_ID, YOUR_ADMOB_UNIT_ID)", Log);
@@ -218,14 +218,14 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J17_UmengStart()
+	public void UmengStart()
 	{
 		Load("StageSelect");
 		Assert.Contains("Umeng: started with key YOUR_UMENG_APP_KEY, channel App Store", Log);
 	}
 
 	[Fact]
-	public void J18_GameCenterStart_ios()
+	public void GameCenterStart_ios()
 	{
 		Load("StageSelect");
 		Assert.True(Social.localUser.authenticated);
@@ -233,7 +233,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J19_EnemyArray()
+	public void EnemyArray()
 	{
 		Load("StageSelect");
 		MeshRenderer[] first = Find("EnemyArray").GetComponentsInChildren<MeshRenderer>();

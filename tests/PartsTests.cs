@@ -7,7 +7,7 @@ using Xunit;
 public class PartsTests : GameTest
 {
 	[Fact]
-	public void J39_Line()
+	public void Line()
 	{
 		Load("Stage01");
 		Enemy tile = Find<EnemyEmitter>("EnemyEmitter").enemyPrefabs[0];
@@ -34,7 +34,7 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void J40_LineOnHitObjs()
+	public void LineOnHitObjs()
 	{
 		Load("Stage01");
 		Material m = new Material();
@@ -53,7 +53,7 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void J41_LineEditor()
+	public void LineEditor()
 	{
 		LineEditor editor = null;
 		Host.Register("Parts", () =>
@@ -78,7 +78,7 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void J42_Linker()
+	public void Linker()
 	{
 		Linker linker = null;
 		Host.Register("Parts", () =>

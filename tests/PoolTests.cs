@@ -4,7 +4,7 @@ using Xunit;
 public class PoolTests : GameTest
 {
 	[Fact]
-	public void J43_ObjectPool()
+	public void ObjectPool()
 	{
 		Load("Stage01");
 		ScoreHint prefab = Find<Line_Stage01>("GameManager").scoreHintPrefab;

@@ -41,7 +41,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J20_Linking()
+	public void Linking()
 	{
 		Load("Stage01");
 		Player p = Find<Player>("GameManager");
@@ -68,7 +68,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J21_EnemyEmitterEnemy()
+	public void EnemyEmitterEnemy()
 	{
 		Application.LoadLevel("Stage01");
 		Play.Wait(Play.StepLength);
@@ -81,7 +81,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J22_ScoreDisplay()
+	public void ScoreDisplay()
 	{
 		Load("Stage01");
 		Link(2);
@@ -91,7 +91,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J23_Countdown()
+	public void Countdown()
 	{
 		Load("Stage01");
 		Player p = Find<Player>("GameManager");
@@ -116,7 +116,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J24_LoadLevelOnTimeOver()
+	public void LoadLevelOnTimeOver()
 	{
 		Load("Stage01");
 		Link(2);
@@ -129,7 +129,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J25_ScoreHint()
+	public void ScoreHint()
 	{
 		Load("Stage01");
 		Vector3 end = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * .97f, Screen.height * .97f, 0));
@@ -147,7 +147,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J26_Sound()
+	public void Sound()
 	{
 		Load("Stage01");
 		Sound prefab = Link(2)[0].destroySound;
@@ -159,7 +159,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J27_Glow()
+	public void Glow()
 	{
 		Load("Stage01");
 		Func<int> n = () => Log.Split("Animator Glow: trigger GoStart").Length - 1;
@@ -171,7 +171,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J28_MobileDebug()
+	public void MobileDebug()
 	{
 		Load("Stage01");
 		MobileDebug d = Find<MobileDebug>("MobileDebug");
@@ -199,7 +199,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J29_GameOverScoreTextGameOverRecordTextEnableNewRecordIcon_Stage01()
+	public void GameOverScoreTextGameOverRecordTextEnableNewRecordIcon_Stage01()
 	{
 		PlayerPrefs.SetFloat("FinalScore", 12);
 		PlayerPrefs.SetFloat("Record", 8);
@@ -212,7 +212,7 @@ public class Stage01Tests : GameTest
 	}
 
 	[Fact]
-	public void J30_ButtonShareWithScreenShot()
+	public void ButtonShareWithScreenShot()
 	{
 		PlayerPrefs.SetFloat("Record", 42);
 		Load("GameOver_Stage01");

@@ -35,7 +35,7 @@ public class Stage02Tests : GameTest
 	static string Text(string name) { return Find<TextMesh>(name).text; }
 
 	[Fact]
-	public void J31_EnemyEmitterStage02()
+	public void EnemyEmitterStage02()
 	{
 		Application.LoadLevel("Stage02");
 		Play.Wait(Play.StepLength);
@@ -54,7 +54,7 @@ public class Stage02Tests : GameTest
 	}
 
 	[Fact]
-	public void J32_TargetSum()
+	public void TargetSum()
 	{
 		Load("Stage02");
 		Player_Stage02 p = Find<Player_Stage02>("GameManager");
@@ -66,7 +66,7 @@ public class Stage02Tests : GameTest
 	}
 
 	[Fact]
-	public void J33_LinkingNumbers()
+	public void LinkingNumbers()
 	{
 		Player_Stage02 p = Started();
 		var c = p.enemiesToSum.ToArray();
@@ -97,7 +97,7 @@ public class Stage02Tests : GameTest
 	}
 
 	[Fact]
-	public void J34_Hints()
+	public void Hints()
 	{
 		PlayerPrefs.SetInt("HintLineCount_Stage02", 5);
 		Load("Stage02");
@@ -135,7 +135,7 @@ public class Stage02Tests : GameTest
 	}
 
 	[Fact]
-	public void J35_TimerDisplayStage02()
+	public void TimerDisplayStage02()
 	{
 		Load("Stage02");
 		Play.Wait(65);
@@ -145,7 +145,7 @@ public class Stage02Tests : GameTest
 	}
 
 	[Fact]
-	public void J36_CameraMoverStage02()
+	public void CameraMoverStage02()
 	{
 		Load("Stage02");
 		Play.Wait(3);
@@ -157,7 +157,7 @@ public class Stage02Tests : GameTest
 	}
 
 	[Fact]
-	public void J37_LoadLevelOnClearStage02()
+	public void LoadLevelOnClearStage02()
 	{
 		Load("Stage02");
 		foreach (var e in Find<EnemyEmitter_Stage02>("EnemyEmitter").enemyInstances) e.go.SetActive(false);
@@ -176,7 +176,7 @@ public class Stage02Tests : GameTest
 	}
 
 	[Fact]
-	public void J38_GameOverTimerTextStage02()
+	public void GameOverTimerTextStage02()
 	{
 		EnableNewRecordIcon_Stage02 i = Over(65, 100);
 		Assert.Equal("01:05", Text("TimeText"));
