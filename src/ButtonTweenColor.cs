@@ -7,7 +7,7 @@ public class ButtonTweenColor : MonoBehaviour {
 	[System.Serializable]
 	public class ButtonColorTweener{
 		[System.NonSerialized]
-		public Color form;
+		public Color from;
 		[System.NonSerialized]
 		public Color to;
 		[System.NonSerialized]
@@ -20,7 +20,7 @@ public class ButtonTweenColor : MonoBehaviour {
 	public bool canTween = true;
 	void Start(){
 		buttonColorTweener.bg = GetComponentInChildren<SpriteRenderer>();
-		buttonColorTweener.form = buttonColorTweener.bg.color;
+		buttonColorTweener.from = buttonColorTweener.bg.color;
 
 		if (transform.root.GetComponentInChildren<Camera> ()) {
 			rayCamera = transform.root.GetComponentInChildren<Camera> ();
@@ -52,7 +52,7 @@ public class ButtonTweenColor : MonoBehaviour {
 		if (Input.GetMouseButtonUp (0)) {
 			if(buttonColorTweener.bg){
 				
-				buttonColorTweener.bg.color = buttonColorTweener.form;
+				buttonColorTweener.bg.color = buttonColorTweener.from;
 			}
 		}
 	}

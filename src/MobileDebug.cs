@@ -9,9 +9,9 @@ public class MobileDebug : MonoBehaviour {
 	int sizeSelected = 0;
 	int shaderSelected = 0;
 	void OnGUI(){
-		float wid = Screen.width;
-		float hit = Screen.height;
-		if (GUI.Button(new Rect(0, hit * 0.1f, wid * 0.3f, hit * 0.05f), "Reflection")) {
+		float width = Screen.width;
+		float height = Screen.height;
+		if (GUI.Button(new Rect(0, height * 0.1f, width * 0.3f, height * 0.05f), "Reflection")) {
 			MirrorReflection reflection = ground.GetComponent<MirrorReflection> ();
 			reflection.enabled = !reflection.enabled;
 			if(reflection.enabled == true){
@@ -20,7 +20,7 @@ public class MobileDebug : MonoBehaviour {
 				ground.renderer.sharedMaterial.shader = Shader.Find("Specular");
 			}
 		}
-		if (GUI.Button(new Rect(0,hit * 0.15f,wid * 0.3f,hit * 0.05f),"Size:" + size[sizeSelected])) {
+		if (GUI.Button(new Rect(0,height * 0.15f,width * 0.3f,height * 0.05f),"Size:" + size[sizeSelected])) {
 			sizeSelected ++ ;
 			if (sizeSelected >= size.Length){
 				sizeSelected = 0;
@@ -28,10 +28,10 @@ public class MobileDebug : MonoBehaviour {
 			MirrorReflection mirrorRef = ground.GetComponent<MirrorReflection>();
 			mirrorRef.m_TextureSize = size[sizeSelected];
 		}
-		if (GUI.Button(new Rect(0,hit * 0.2f , wid * 0.3f,hit * 0.05f),"Lights")) {
+		if (GUI.Button(new Rect(0,height * 0.2f , width * 0.3f,height * 0.05f),"Lights")) {
 			lights.SetActive (!lights.activeSelf);
 		}
-		if (GUI.Button (new Rect (0, hit * 0.25f, wid * 0.3f, hit * 0.05f), "Shader:" + shaderSelected)) {
+		if (GUI.Button (new Rect (0, height * 0.25f, width * 0.3f, height * 0.05f), "Shader:" + shaderSelected)) {
 			shaderSelected++;
 			if(shaderSelected >= shaders.Length){
 				shaderSelected = 0;

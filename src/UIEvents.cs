@@ -9,7 +9,7 @@ public class UIEvents : MonoBehaviour
 		/// This is runtime state only: the pressed sprite and its colour from before the press.
 		/// </summary>
 		[System.NonSerialized]
-		public Color form;
+		public Color from;
 		[System.NonSerialized]
 		public SpriteRenderer bg;
 		public Color to = Color.green;
@@ -29,7 +29,7 @@ public class UIEvents : MonoBehaviour
 				buttonColorTween.bg = hit.transform.GetComponentInChildren<SpriteRenderer>();
 				if(buttonColorTween.bg)
 				{
-					buttonColorTween.form = buttonColorTween.bg.color;
+					buttonColorTween.from = buttonColorTween.bg.color;
 					buttonColorTween.bg.color = buttonColorTween.to;
 				}
 			}
@@ -39,7 +39,7 @@ public class UIEvents : MonoBehaviour
 			// On release, the same sprite gets its stored colour back.
 			if(buttonColorTween.bg)
 			{
-				buttonColorTween.bg.color = buttonColorTween.form;
+				buttonColorTween.bg.color = buttonColorTween.from;
 			}
 		}
 	}
